@@ -1,0 +1,185 @@
+// The start's scene: the engine's part and no more. It builds in code the objects a scene would
+// hold, steps frames, and turns typed commands into the player's clicks.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
+public class Scene
+{
+    const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+    public UIHitDuck_CoolDown CoolDown;
+
+    public Scene()
+    {
+        Engine.Clear();
+        UIAtlas atlas = Make<UIAtlas>("NumAtlas", null);
+        atlas.gameObject.SetActive(false);
+        for (int i = 1; i <= 3; i++)
+        {
+            atlas.spriteList.Add(new UIAtlas.Sprite { name = "num" + i, width = 20 + 4 * i, height = 30 + 2 * i });
+        }
+        CoolDown = Make<UIHitDuck_CoolDown>("HitDuckCoolDown", null);
+        Set(CoolDown, "m_SpritePrefix", "num");
+        Get<UISprite>(CoolDown, "m_Num").atlas = atlas;
+        Engine.Step();
+    }
+
+    /// <summary>
+    /// One command of the player, then one frame.
+    /// </summary>
+    public void Run(string line)
+    {
+        string[] words = line.Split(' ');
+        switch (words[0])
+        {
+            case "countdown":
+                CoolDown.StartCoolDown();
+                break;
+            case "wait":
+                Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
+                break;
+        }
+        Engine.Step();
+    }
+
+    /// <summary>
+    /// Steps frames for that many real seconds.
+    /// </summary>
+    public void Wait(float seconds)
+    {
+        float end = Time.realtimeSinceStartup + seconds;
+        while (Time.realtimeSinceStartup < end)
+        {
+            Engine.Step();
+            Thread.Sleep(5);
+        }
+    }
+
+    public void Print(TextWriter output)
+    {
+        foreach (GameObject root in Engine.Roots())
+        {
+            Print(root.transform, "", output);
+        }
+    }
+
+    static void Print(Transform transform, string indent, TextWriter output)
+    {
+        GameObject obj = transform.gameObject;
+        if (!obj.activeSelf)
+        {
+            return;
+        }
+        string line = indent + obj.name;
+        UILabel label = obj.GetComponent<UILabel>();
+        UISprite sprite = obj.GetComponent<UISprite>();
+        UITexture texture = obj.GetComponent<UITexture>();
+        UIImageButton button = obj.GetComponent<UIImageButton>();
+        if (label != null)
+        {
+            line += " \"" + label.text + "\"";
+        }
+        if (sprite != null)
+        {
+            line += " sprite " + sprite.spriteName + " " + transform.localScale;
+        }
+        if (texture != null && texture.mainTexture != null)
+        {
+            line += " texture " + texture.mainTexture.name + " " + texture.mainTexture.width + "x" + texture.mainTexture.height;
+        }
+        if (button != null)
+        {
+            line += button.isEnabled ? " enabled" : " disabled";
+        }
+        output.WriteLine(line);
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            Print(transform.GetChild(i), indent + "  ", output);
+        }
+    }
+
+    public static T Make<T>(string name, Transform parent) where T : Component
+    {
+        return (T)Make(typeof(T), name, parent);
+    }
+
+    /// <summary>
+    /// A new object with the component. Each null [SerializeField] reference gets a child object
+    /// with the right component, or the component of that type above it, as a scene would link
+    /// it; an array gets five.
+    /// </summary>
+    static Component Make(Type type, string name, Transform parent)
+    {
+        GameObject obj = new GameObject(name);
+        obj.transform.parent = parent;
+        Component component = obj.AddComponent(type);
+        for (Type t = type; t != typeof(Component); t = t.BaseType)
+        {
+            foreach (FieldInfo field in t.GetFields(Fields))
+            {
+                Type part = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+                if (!field.IsDefined(typeof(SerializeField)) || field.GetValue(component) != null || !typeof(UnityEngine.Object).IsAssignableFrom(part))
+                {
+                    continue;
+                }
+                if (field.FieldType.IsArray)
+                {
+                    Array array = Array.CreateInstance(part, 5);
+                    for (int i = 0; i < array.Length; i++)
+                    {
+                        array.SetValue(Part(part, field.Name + i, obj.transform), i);
+                    }
+                    field.SetValue(component, array);
+                }
+                else
+                {
+                    field.SetValue(component, Part(part, field.Name, obj.transform));
+                }
+            }
+        }
+        return component;
+    }
+
+    static object Part(Type type, string name, Transform parent)
+    {
+        if (type == typeof(GameObject))
+        {
+            GameObject obj = new GameObject(name);
+            obj.transform.parent = parent;
+            return obj;
+        }
+        for (Transform above = parent; above != null; above = above.parent)
+        {
+            if (above.gameObject.GetComponent(type) != null)
+            {
+                return above.gameObject.GetComponent(type);
+            }
+        }
+        return Make(type, name, parent);
+    }
+
+    public static void Set(object target, string name, object value)
+    {
+        Field(target, name).SetValue(target, value);
+    }
+
+    public static T Get<T>(object target, string name)
+    {
+        return (T)Field(target, name).GetValue(target);
+    }
+
+    static FieldInfo Field(object target, string name)
+    {
+        for (Type t = target.GetType(); ; t = t.BaseType)
+        {
+            if (t.GetField(name, Fields) != null)
+            {
+                return t.GetField(name, Fields);
+            }
+        }
+    }
+}
