@@ -6,16 +6,24 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
+using LoveDance.Client.Data.Common;
+using LoveDance.Client.Logic.Tips;
 
 public class Scene
 {
     const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
     public UIHitDuck_CoolDown CoolDown;
+    public UISimpleGrid Goods;
+    public TipsBoxControl Box;
 
-    public Scene()
+    /// <summary>
+    /// The game's start, the scene, and the game server stand-in holding that player file.
+    /// </summary>
+    public Scene(string[] player)
     {
         Engine.Clear();
+        GameStart.Init();
         UIAtlas atlas = Make<UIAtlas>("NumAtlas", null);
         atlas.gameObject.SetActive(false);
         for (int i = 1; i <= 3; i++)
@@ -25,6 +33,13 @@ public class Scene
         CoolDown = Make<UIHitDuck_CoolDown>("HitDuckCoolDown", null);
         Set(CoolDown, "m_SpritePrefix", "num");
         Get<UISprite>(CoolDown, "m_Num").atlas = atlas;
+        Box = Make<TipsBoxControl>("TipsBox", null);
+        Box.gameObject.SetActive(false);
+        UIDraggablePanel panel = Make<UIDraggablePanel>("GoodsPanel", null);
+        Goods = Make<UISimpleGrid>("Grid", panel.transform);
+        Prefab<Glob_DragGood>(Goods);
+        new GameServer(player).Connect();
+        Goods.InitGrid(panel, CommonLogicData.MainPlayer.RoleItem.m_Items);
         Engine.Step();
     }
 
@@ -38,6 +53,13 @@ public class Scene
         {
             case "countdown":
                 CoolDown.StartCoolDown();
+                break;
+            case "goods":
+                // Child 0 is the prefab, so entry N is child N.
+                Goods.transform.GetChild(int.Parse(words[1])).SendMessage("OnClick");
+                break;
+            case "ok":
+                Box.SendMessage("OnClickOK");
                 break;
             case "wait":
                 Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
@@ -102,20 +124,36 @@ public class Scene
         }
     }
 
+    /// <summary>
+    /// The grid's item prefab, an inactive first child that the grid copies.
+    /// </summary>
+    static void Prefab<T>(UISimpleGrid grid) where T : Component
+    {
+        GameObject prefab = Get<GameObject>(grid, "m_ItemPrefab");
+        Add(prefab, typeof(T));
+        prefab.name = typeof(T).Name;
+        prefab.SetActive(false);
+    }
+
     public static T Make<T>(string name, Transform parent) where T : Component
     {
         return (T)Make(typeof(T), name, parent);
     }
 
-    /// <summary>
-    /// A new object with the component. Each null [SerializeField] reference gets a child object
-    /// with the right component, or the component of that type above it, as a scene would link
-    /// it; an array gets five.
-    /// </summary>
     static Component Make(Type type, string name, Transform parent)
     {
         GameObject obj = new GameObject(name);
         obj.transform.parent = parent;
+        return Add(obj, type);
+    }
+
+    /// <summary>
+    /// Adds the component. Each null [SerializeField] reference gets a child object with the right
+    /// component, or the component of that type above it, as a scene would link it; an array gets
+    /// five.
+    /// </summary>
+    static Component Add(GameObject obj, Type type)
+    {
         Component component = obj.AddComponent(type);
         for (Type t = type; t != typeof(Component); t = t.BaseType)
         {

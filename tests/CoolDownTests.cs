@@ -9,7 +9,7 @@ public class CoolDownTests
     [Fact]
     public void CountsDownOneIntervalApartAtEachSpritesSizeThenHides()
     {
-        Scene scene = new Scene();
+        Scene scene = new Scene(new string[0]);
         Scene.Set(scene.CoolDown, "m_Interval", 0.3f);
         UISprite num = Scene.Get<UISprite>(scene.CoolDown, "m_Num");
         Assert.False(scene.CoolDown.gameObject.activeSelf);
@@ -32,7 +32,7 @@ public class CoolDownTests
     [Fact]
     public void WithNoAtlasTheNumberIsHidden()
     {
-        Scene scene = new Scene();
+        Scene scene = new Scene(new string[0]);
         UISprite num = Scene.Get<UISprite>(scene.CoolDown, "m_Num");
         num.atlas = null;
 
