@@ -6,6 +6,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
+using LoveDance.Client.Common;
 using LoveDance.Client.Data.Common;
 using LoveDance.Client.Logic.Tips;
 
@@ -16,6 +17,8 @@ public class Scene
     public UIHitDuck_CoolDown CoolDown;
     public UISimpleGrid Goods;
     public TipsBoxControl Box;
+    public StarLevelCtrl Window;
+    public UISimpleGrid Bag;
 
     /// <summary>
     /// The game's start, the scene, and the game server stand-in holding that player file.
@@ -38,6 +41,16 @@ public class Scene
         UIDraggablePanel panel = Make<UIDraggablePanel>("GoodsPanel", null);
         Goods = Make<UISimpleGrid>("Grid", panel.transform);
         Prefab<Glob_DragGood>(Goods);
+        Window = Make<StarLevelCtrl>("StarLevelWindow", null);
+        Window.gameObject.SetActive(false);
+        Get<ParticleSystem>(Window, "m_ScuessEffext").startLifetime = 1;
+        Nest("m_LeftDes", "m_LeftName", "m_LeftAdd", "m_LeftStarGroup", "m_LeftActiveStarGroup");
+        Nest("m_RightDes", "m_RightName", "m_RightAdd", "m_RightStarGroup", "m_RightActiveStarGroup");
+        Nest("m_ProgressObj", "m_Progresslbl");
+        Bag = Get<UISimpleGrid>(Get<StarLevelBagCtrl>(Window, "m_BagCtrl"), "m_Grid");
+        ItemTips_ViewCtrl tips = Get<ItemTips_ViewCtrl>(Prefab<StarLevelBagItem>(Bag), "m_TipsViewCtrl");
+        Get<UILabel>(tips, "m_LeftTips").gameObject.SetActive(false);
+        Get<UILabel>(tips, "m_RightTips").gameObject.SetActive(false);
         new GameServer(player).Connect();
         Goods.InitGrid(panel, CommonLogicData.MainPlayer.RoleItem.m_Items);
         Engine.Step();
@@ -61,11 +74,61 @@ public class Scene
             case "ok":
                 Box.SendMessage("OnClickOK");
                 break;
+            case "open":
+                UIMgr.ShowUI(Window, null);
+                break;
+            case "click":
+                if (Clickable(words[1]))
+                {
+                    Window.SendMessage(words[1]);
+                }
+                break;
+            case "slot":
+                Transform slot = Bag.transform.GetChild(int.Parse(words[1]) + 1);
+                if (slot.gameObject.activeInHierarchy)
+                {
+                    slot.SendMessage(words[2]);
+                }
+                break;
+            case "type":
+                Get<UIInput>(Get<ItemBagMutipleUse>(Window, "m_MutipleUse"), "m_Input").text = line.Substring(5);
+                break;
             case "wait":
                 Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
         }
         Engine.Step();
+    }
+
+    /// <summary>
+    /// Puts the window's parts under one of its objects, as its scene holds them.
+    /// </summary>
+    void Nest(string holder, params string[] parts)
+    {
+        Transform parent = Get<GameObject>(Window, holder).transform;
+        foreach (string part in parts)
+        {
+            object value = Get<object>(Window, part);
+            foreach (object one in value is Array ? (Array)value : new object[] { value })
+            {
+                (one is GameObject ? ((GameObject)one).transform : ((Component)one).transform).parent = parent;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The player reaches a control of the window only while it is shown and not blocked by the
+    /// effect, and a button only while it is enabled.
+    /// </summary>
+    bool Clickable(string handler)
+    {
+        UIImageButton button = null;
+        if (handler == "OnClickFusion" || handler == "OnClickStarLevelUp")
+        {
+            button = Get<UIImageButton>(Window, handler == "OnClickFusion" ? "m_FusionBtn" : "m_StarLevelUpBtn");
+        }
+        bool shown = handler == "OnConfirmClick" ? Get<ItemBagMutipleUse>(Window, "m_MutipleUse").gameObject.activeInHierarchy : Window.gameObject.activeSelf;
+        return shown && (button == null || button.isEnabled) && !Get<GameObject>(Window, "m_EffectBlocking").activeSelf;
     }
 
     /// <summary>
@@ -101,6 +164,7 @@ public class Scene
         UISprite sprite = obj.GetComponent<UISprite>();
         UITexture texture = obj.GetComponent<UITexture>();
         UIImageButton button = obj.GetComponent<UIImageButton>();
+        UIInput input = obj.GetComponent<UIInput>();
         if (label != null)
         {
             line += " \"" + label.text + "\"";
@@ -112,6 +176,10 @@ public class Scene
         if (texture != null && texture.mainTexture != null)
         {
             line += " texture " + texture.mainTexture.name + " " + texture.mainTexture.width + "x" + texture.mainTexture.height;
+        }
+        if (input != null)
+        {
+            line += " input " + input.text;
         }
         if (button != null)
         {
@@ -127,12 +195,12 @@ public class Scene
     /// <summary>
     /// The grid's item prefab, an inactive first child that the grid copies.
     /// </summary>
-    static void Prefab<T>(UISimpleGrid grid) where T : Component
+    static T Prefab<T>(UISimpleGrid grid) where T : Component
     {
         GameObject prefab = Get<GameObject>(grid, "m_ItemPrefab");
-        Add(prefab, typeof(T));
         prefab.name = typeof(T).Name;
         prefab.SetActive(false);
+        return (T)Add(prefab, typeof(T));
     }
 
     public static T Make<T>(string name, Transform parent) where T : Component

@@ -6,6 +6,7 @@ using LoveDance.Client.Data.StaticData;
 using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Logic;
 using LoveDance.Client.Logic.StarLevel;
+using LoveDance.Client.Network;
 
 /// <summary>
 /// The game's start: loads the static data from data/ and sets up the client's data before any
@@ -20,6 +21,7 @@ public static class GameStart
         StarLevelMgr.Load(Path.Combine(dir, "starlevel.txt"));
         SystemTips.Load(Path.Combine(dir, "tips.txt"));
         CommonLogicData.MainPlayer = new PlayerBase();
+        NetObserver.Clear();
         StarLevelData.Init();
     }
 }

@@ -82,7 +82,7 @@ public class StarLevelBagItem : OverlappedItemBase
             // Star level info is looked up by item type. When there is none, the frame stars stay
             // visible and none are lit.
             ItemStarLevelInfo starLevelInfo = StarLevelData.GetStarLevelInfoByID(m_ItemBase.ItemType);
-            LoveDance.Client.Data.StarLevel.StarLevelUpBasicConsume curBasicConsume = StaticData.StarLevelMgr.GetBasucConsumeByLevel((uint)m_ItemBase.ItemInfo.m_EffectLevel);
+            LoveDance.Client.Data.StarLevel.StarLevelUpBasicConsume curBasicConsume = StarLevelMgr.GetBasucConsumeByLevel((uint)m_ItemBase.ItemInfo.m_EffectLevel);
             if (curBasicConsume == null)
             {
                 return;

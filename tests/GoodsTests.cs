@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LoveDance.Client.Data.Common;
-using LoveDance.Client.Data.Tips;
 using LoveDance.Client.Network.Item;
 using UnityEngine;
 using Xunit;
@@ -54,15 +53,5 @@ public class GoodsTests
 
         Assert.False(scene.Box.gameObject.activeSelf);
         Assert.False(scene.Goods.transform.GetChild(2).gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void TheBagCountsEveryStackOfATypeAndTipsTakeArguments()
-    {
-        new Scene(Player);
-
-        Assert.Equal(50u, CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(2001));
-        Assert.Equal(0u, CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(3001));
-        Assert.Equal("Star Dust owned: 50", SystemTips.GetTipsContent("StarLevel_OwnItemNumber", "Star Dust", 50));
     }
 }

@@ -1,5 +1,9 @@
 using System.Collections.Generic;
+using LoveDance.Client.Data.Common;
+using LoveDance.Client.Data.StaticData;
+using LoveDance.Client.Network;
 using LoveDance.Client.Network.Item;
+using LoveDance.Client.Network.StarLevel;
 
 namespace LoveDance.Client.Logic
 {
@@ -27,6 +31,26 @@ namespace LoveDance.Client.Logic
             }
             return total;
         }
+
+        /// <summary>
+        /// Takes that many items of the type out of its stacks, first stack first.
+        /// </summary>
+        public void RemoveItem(uint type, uint count)
+        {
+            foreach (CItemBase item in m_Items.ToArray())
+            {
+                if (item.ItemType == type && count > 0)
+                {
+                    uint taken = count < item.Count ? count : (uint)item.Count;
+                    item.Count -= (int)taken;
+                    count -= taken;
+                    if (item.Count == 0)
+                    {
+                        m_Items.Remove(item);
+                    }
+                }
+            }
+        }
     }
 }
 
@@ -46,11 +70,35 @@ namespace LoveDance.Client.Logic.StarLevel
         static Dictionary<uint, ItemStarLevelInfo> s_Infos = new Dictionary<uint, ItemStarLevelInfo>();
 
         /// <summary>
-        /// At the game's start, before the player logs in.
+        /// At the game's start, before the player logs in and before any window adds its own
+        /// processors, so the data is up to date when those run.
         /// </summary>
         public static void Init()
         {
             s_Infos.Clear();
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestFusionRes, OnRequestFusionRes);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestStarLevelUpRes, OnRequestStarLevelUpRes);
+        }
+
+        static void OnRequestFusionRes(GameMsgBase Msg)
+        {
+            GameMsg_S2C_RequestFusionRes msg = (GameMsg_S2C_RequestFusionRes)Msg;
+            if (msg.m_ErrorType == 0)
+            {
+                AddStarLevelInfo(msg.m_ItemId).m_FusionCount = msg.m_CurCost;
+                CommonLogicData.MainPlayer.RoleItem.RemoveItem(StarLevelMgr.ConsumeItemId, msg.m_CostCount);
+            }
+        }
+
+        static void OnRequestStarLevelUpRes(GameMsgBase Msg)
+        {
+            GameMsg_S2C_RequestStarLevelUpRes msg = (GameMsg_S2C_RequestStarLevelUpRes)Msg;
+            if (msg.m_ErrorType == 0)
+            {
+                ItemStarLevelInfo info = AddStarLevelInfo(msg.m_ItemId);
+                info.m_StarLevel = msg.m_CurStar;
+                info.m_FusionCount = 0;
+            }
         }
 
         /// <summary>
