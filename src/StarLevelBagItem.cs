@@ -98,7 +98,7 @@ public class StarLevelBagItem : OverlappedItemBase
             {
                 return;
             }
-            for (int i = 0; i < starLevelInfo.m_StarLevel;i++)
+            for (int i = 0; i < starLevelInfo.m_StarLevel && i < m_ActiveStarGroup.Length;i++)
             {
                 UIUtils.SetActive(m_ActiveStarGroup[i], true);
             }

@@ -133,7 +133,7 @@ public class StarLevelCtrl : UIMenuWnd
                     // The tip shows the old level as the current star minus one, and the new level
                     // as the current star.
                     string content = SystemTips.GetTipsContent("StarLevel_LevelUPSuccess", item.m_strName, msg.m_CurStar-1,item.m_strName,msg.m_CurStar);
-                    StartCoroutine(ShowOKTips(m_ScuessEffext.startLifetime, content));
+                    StartCoroutine(ShowOKTips(m_ScuessEffext != null ? m_ScuessEffext.startLifetime : 0, content));
                 }
             }
             else
@@ -318,7 +318,7 @@ public class StarLevelCtrl : UIMenuWnd
             //1. 根据星级获得消耗的材料数量.  2. 根据部位获得相应部位的系数.  3. 需求的数量*部位系数 = 最终用来升级的数量.
             m_CurAllConsume = (uint)Math.Ceiling(((float)GetAllConsume(m_CurBasicConsume, 1) * StarLevelMgr.GetBoadyModulusByType(itemInfo.GetClothPos())));
             UIUtils.LabelShow(m_Progresslbl, SystemTips.GetTipsContent("StarLevel_Progress", 0, m_CurAllConsume));
-            ShowStarNumber(m_CurBasicConsume.MaxStarLevel, 0);
+            ShowStarNumber(m_CurBasicConsume != null ? m_CurBasicConsume.MaxStarLevel : (byte)0, 0);
             RefreshbtnState(false , true);
             SetAllAdd(itemInfo, 0);
         }

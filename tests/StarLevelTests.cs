@@ -71,6 +71,13 @@ public class StarLevelTests
             Assert.Equal(Slot(scene, slot).CurItemBase.ItemInfo.m_strIntro, shown.text);
             Assert.False(Scene.Get<UILabel>(tips, slot % 5 == 0 ? "m_LeftTips" : "m_RightTips").gameObject.activeSelf);
         }
+
+        scene = new Scene(new[] { "item 1001 1", "star 1001 4 0" });
+        StarLevelBagItem prefab = Scene.Get<GameObject>(scene.Bag, "m_ItemPrefab").GetComponent<StarLevelBagItem>();
+        Scene.Set(prefab, "m_ActiveStarGroup", Scene.Get<GameObject[]>(prefab, "m_ActiveStarGroup")[..3]);
+        scene.Run("open");
+        scene.Run("click OnClickOpenStarBag");
+        Assert.Equal(3, Lit(Scene.Get<GameObject[]>(Slot(scene, 0), "m_ActiveStarGroup")));
     }
 
     [Fact]
@@ -147,6 +154,12 @@ public class StarLevelTests
 
         scene.Window.SendMessage("OnClickStarLevelUp");
         Assert.Equal("Feed the cloth before raising its star level.", Scene.Get<UILabel>(scene.Box, "m_Content").text);
+
+        scene = Open("item 1001 1", "star 1001 0 38");
+        Scene.Set(scene.Window, "m_ScuessEffext", null);
+        scene.Run("slot 0 OnClickItem");
+        scene.Run("click OnClickStarLevelUp");
+        Assert.Equal("Silk Dress rose from 0 to 1 stars.", Scene.Get<UILabel>(scene.Box, "m_Content").text);
     }
 
     [Fact]
