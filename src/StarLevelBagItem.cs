@@ -89,7 +89,7 @@ public class StarLevelBagItem : OverlappedItemBase
             }
             // Stars shown are capped at the slot count. A configured maximum of 7 with 5 star
             // objects shows 5, and a maximum of 3 shows 3.
-            int maxLevel = curBasicConsume.MaxStarLevel > m_StarGroup.Length ? m_StarGroup.Length : (int)curBasicConsume.MaxStarLevel;
+            int maxLevel = curBasicConsume.MaxStarLevel > m_StarGroup.Length ? m_StarGroup.Length : curBasicConsume.MaxStarLevel;
             for (int i = 0; i < maxLevel; i++)
             {
                 UIUtils.SetActive(m_StarGroup[i], true);
@@ -115,7 +115,7 @@ public class StarLevelBagItem : OverlappedItemBase
     {
         // Data that is not a CItemBase becomes null, and RefreshItem then returns without touching
         // the display.
-        m_ItemBase = data as LoveDance.Client.Network.Item.CItemBase;
+        m_ItemBase = data as CItemBase;
         RefreshItem();
         // Tips are set after the refresh and depend on CurIndex, so they follow the slot's
         // position in the grid.
@@ -133,7 +133,7 @@ public class StarLevelBagItem : OverlappedItemBase
         string str = null;
         // Slots whose index is a multiple of 5 (0, 5, 10 and so on) put their tips on the right
         // side. Every other slot puts them on the left.
-        bool bSide = CurIndex % 5 == 0 ? true : false;
+        bool bSide = CurIndex % 5 == 0;
         if (m_ItemBase != null && m_ItemBase.ItemInfo != null)
         {
             str = m_ItemBase.ItemInfo.m_strIntro;

@@ -74,7 +74,7 @@ public class StarLevelCtrl : UIMenuWnd
     private CItemBase m_ConsumeItemBase = null;
     uint m_CurSelectID = 0;
     ItemStarLevelInfo m_CurLevelInfo = null;
-    LoveDance.Client.Data.StarLevel.StarLevelUpBasicConsume m_CurBasicConsume = null;
+    StarLevelUpBasicConsume m_CurBasicConsume = null;
     string m_CurIconName = null;
 
     /// <summary>
@@ -285,7 +285,7 @@ public class StarLevelCtrl : UIMenuWnd
                 byte nextLevel = (byte)(m_CurLevelInfo.m_StarLevel + 1 > m_CurBasicConsume.MaxStarLevel ? m_CurBasicConsume.MaxStarLevel : m_CurLevelInfo.m_StarLevel + 1);
                 UIUtils.LabelShow(m_RightName, itemInfo.m_strName + SystemTips.GetTipsContent("StarLevel_Level", nextLevel));
                 //1. 根据星级获得消耗的材料数量.  2. 根据部位获得相应部位的系数.  3. 需求的数量*部位系数 = 最终用来升级的数量.
-                m_CurAllConsume = (uint)Math.Ceiling(((float)GetAllConsume(m_CurBasicConsume, nextLevel) * StarLevelMgr.GetBoadyModulusByType(itemInfo.GetClothPos())));
+                m_CurAllConsume = (uint)Math.Ceiling(GetAllConsume(m_CurBasicConsume, nextLevel) * StarLevelMgr.GetBoadyModulusByType(itemInfo.GetClothPos()));
                 // The total above rounds up. For example, base cost 30 times body modulus 1.25 is
                 // 37.5, stored as 38. Progress shows the fed count over that total.
                 UIUtils.LabelShow(m_Progresslbl , SystemTips.GetTipsContent("StarLevel_Progress" , m_CurLevelInfo.m_FusionCount , m_CurAllConsume));
@@ -316,14 +316,14 @@ public class StarLevelCtrl : UIMenuWnd
             UIUtils.LabelShow(m_LeftName, itemInfo.m_strName + SystemTips.GetTipsContent("StarLevel_Level", 0));
             UIUtils.LabelShow(m_RightName, itemInfo.m_strName + SystemTips.GetTipsContent("StarLevel_Level", 1));
             //1. 根据星级获得消耗的材料数量.  2. 根据部位获得相应部位的系数.  3. 需求的数量*部位系数 = 最终用来升级的数量.
-            m_CurAllConsume = (uint)Math.Ceiling(((float)GetAllConsume(m_CurBasicConsume, 1) * StarLevelMgr.GetBoadyModulusByType(itemInfo.GetClothPos())));
+            m_CurAllConsume = (uint)Math.Ceiling(GetAllConsume(m_CurBasicConsume, 1) * StarLevelMgr.GetBoadyModulusByType(itemInfo.GetClothPos()));
             UIUtils.LabelShow(m_Progresslbl, SystemTips.GetTipsContent("StarLevel_Progress", 0, m_CurAllConsume));
             ShowStarNumber(m_CurBasicConsume != null ? m_CurBasicConsume.MaxStarLevel : (byte)0, 0);
             RefreshbtnState(false , true);
             SetAllAdd(itemInfo, 0);
         }
     }
-    uint GetAllConsume(LoveDance.Client.Data.StarLevel.StarLevelUpBasicConsume curBasicConsume , byte starLevel)
+    uint GetAllConsume(StarLevelUpBasicConsume curBasicConsume , byte starLevel)
     {
         uint AllConsume = 0;
         if (curBasicConsume != null)
@@ -407,11 +407,11 @@ public class StarLevelCtrl : UIMenuWnd
                 {
                     // Percent bonuses keep the fraction, while flat bonuses round up. Value 3
                     // times body add 1.5 shows "4.5%" as a percent and "5" as flat.
-                    addString = (((float)info.m_AddValue) * StarLevelMgr.GetBoadyAddByType(itemInfo.GetClothPos()) + "%");
+                    addString = info.m_AddValue * StarLevelMgr.GetBoadyAddByType(itemInfo.GetClothPos()) + "%";
                 }
                 else
                 {
-                    addString = ((uint)Math.Ceiling(((float)info.m_AddValue) * StarLevelMgr.GetBoadyAddByType(itemInfo.GetClothPos()))).ToString();
+                    addString = ((uint)Math.Ceiling(info.m_AddValue * StarLevelMgr.GetBoadyAddByType(itemInfo.GetClothPos()))).ToString();
                 }
             }
         }
@@ -649,7 +649,7 @@ public class StarLevelCtrl : UIMenuWnd
     {
         if (m_HelpCtrl != null)
         {
-            string sHelp = LoveDance.Client.Data.Tips.SystemTips.GetTipsContent("StarLevel_RuleTips");
+            string sHelp = SystemTips.GetTipsContent("StarLevel_RuleTips");
             m_HelpCtrl.SetHelp(null, sHelp);
             m_HelpCtrl.gameObject.SetActive(false);
         }

@@ -65,8 +65,7 @@ public class UIHitDuck_CoolDown : MonoBehaviour {
 
                 m_Num.spriteName = spriteName;
 
-                Vector3 scale = GlobalFunc.SpriteScale(m_Num.atlas, spriteName);
-                m_Num.gameObject.transform.localScale = scale;
+                m_Num.gameObject.transform.localScale = GlobalFunc.SpriteScale(m_Num.atlas, spriteName);
 
             }
         }
