@@ -350,11 +350,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message)
-        {
-            Console.WriteLine(message);
-        }
-
         public static void LogError(object message)
         {
             Console.WriteLine("Error: " + message);
@@ -397,16 +392,13 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public float startLifetime;
-        public bool isPlaying;
 
         public void Play()
         {
-            isPlaying = true;
         }
 
         public void Stop()
         {
-            isPlaying = false;
         }
     }
 }
